@@ -127,6 +127,24 @@ namespace Ofis
     }
 
     /// <summary>
+    /// Coclass interface of the sensor control: it carries IOfisMain's Guid and names OfisMainClass
+    /// as its coclass, so that a program writes new OfisMain() and gets the registered object.
+    /// </summary>
+    [ComImport, Guid("0CF5416E-6EE3-427E-AE08-C86A91570417"), CoClass(typeof(OfisMainClass))]
+    public interface OfisMain : IOfisMain, IAFXOnlineMainEvents_Event
+    {
+    }
+
+    /// <summary>
+    /// Event interface of the control's source interface IAFXOnlineMainEvents. It stays empty, since
+    /// no event of the control is used.
+    /// </summary>
+    [ComVisible(false), TypeLibType(0x10)]
+    public interface IAFXOnlineMainEvents_Event
+    {
+    }
+
+    /// <summary>
     /// COM coclass for the sensor control. Calls on this class are dispatched to the registered
     /// native object, so the GUID, the DispIds and the method order must match the registered type
     /// library; renaming a C# member is harmless, but changing a DispId or a signature breaks

@@ -36,6 +36,7 @@ namespace remoteClassLibrarySecond {
         rePay = 20,
         receiving = 21,
         sale = 22,
+        buy = 23,
         resale = 24,
         outing = 25,
         saleOrder = 54
