@@ -19,7 +19,8 @@ namespace ClassLibrary1
             // The binder is set before Deserialize so every type named in the stream is checked,
             // including nested records.
             formatter.Binder = new UserFileBinder();
-            return ((UserFile)formatter.Deserialize(str2));
+            userf = ((UserFile)formatter.Deserialize(str2));
+            return userf;
         }
 
 
