@@ -1,8 +1,8 @@
 // Stand-in for the Access engine's OLE DB provider (System.Data.OleDb), which does not exist off
 // Windows: Mono's OleDb classes throw "OleDb is not implemented". It has only the members that
 // sql.cs calls and hands each call on to SQLite through Mono.Data.Sqlite; the connection string's
-// Data Source names the database file. Compiled into remoteClassLibrarySecond only when the build
-// is not on Windows, where the real provider is used.
+// Data Source names the database file. It is compiled into remoteClassLibrarySecond only when the
+// build is not on Windows; a Windows build uses the real provider.
 using System.Data.Common;
 using Mono.Data.Sqlite;
 
