@@ -240,9 +240,7 @@ namespace remoteClassLibrarySecond
             {
                 if (cmdTxt == null) return;
                 cmdSql.Transaction = dbtransSql;
-                cmdTxt=cmdTxt.Replace("#", "'");
-                cmdTxt = cmdTxt.Replace("False", "0");
-                cmdTxt = cmdTxt.Replace("True", "-1");
+                cmdTxt = sqlServerText(cmdTxt);
                 cmdSql.CommandText = cmdTxt;
                 cmdSql.ExecuteNonQuery();
             }
@@ -262,9 +260,7 @@ namespace remoteClassLibrarySecond
             }
             else if (db == DBType.dbSqlServer)
             {
-                cmdTxt=cmdTxt.Replace("#", "'");
-                cmdTxt = cmdTxt.Replace("False", "0");
-                cmdTxt = cmdTxt.Replace("True", "-1");
+                cmdTxt = sqlServerText(cmdTxt);
                 if (ds == null)
                     ds = new DataSet();
 
@@ -290,9 +286,7 @@ namespace remoteClassLibrarySecond
             }
             else if (db == DBType.dbSqlServer)
             {
-                stm = stm.Replace("#", "'");
-                stm = stm.Replace("False", "0");
-                stm = stm.Replace("True", "-1");
+                stm = sqlServerText(stm);
                 System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand(stm, connSql);
                 if (dbtransSql != null)
                     command.Transaction = dbtransSql;
@@ -319,9 +313,7 @@ namespace remoteClassLibrarySecond
             }
             else if (db == DBType.dbSqlServer)
             {
-                stm = stm.Replace("#", "'");
-                stm = stm.Replace("False", "0");
-                stm = stm.Replace("True", "-1");
+                stm = sqlServerText(stm);
                 System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand(stm, connSql);
                 if (dbtransSql != null)
                     command.Transaction = dbtransSql;
@@ -348,9 +340,7 @@ namespace remoteClassLibrarySecond
             }
             else if (db == DBType.dbSqlServer)
             {
-                stm = stm.Replace("#", "'");
-                stm = stm.Replace("False", "0");
-                stm = stm.Replace("True", "-1");
+                stm = sqlServerText(stm);
                 System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand(stm, connSql);
                 if (dbtransSql != null)
                     command.Transaction = dbtransSql;
@@ -382,6 +372,17 @@ namespace remoteClassLibrarySecond
         private static string escape(string value)
         {
             return value == null ? null : value.Replace("'", "''");
+        }
+        /// <summary>
+        /// Access writes dates between # and booleans as True and False; SQL Server takes quotes,
+        /// 0 and -1. Only the text outside the quoted values is changed, so the values stay as given.
+        /// </summary>
+        private static string sqlServerText(string stm)
+        {
+            string[] parts = stm.Split('\'');
+            for (int i = 0; i < parts.Length; i += 2)
+                parts[i] = parts[i].Replace("#", "'").Replace("False", "0").Replace("True", "-1");
+            return string.Join("'", parts);
         }
         //matTree member
         private void updateMatTreeQ(string mat)
