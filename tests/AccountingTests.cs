@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using remoteClassLibrarySecond;
 using Xunit;
 
@@ -192,5 +193,18 @@ public class AccountingTests
         Assert.ThrowsAny<Exception>(() => Run(Entry(2, 100), new entriesValueCMD { stm = "insert into nosuchtable values(1)" }));
         Assert.Equal(0, Count("select count(*) from accmove") + Count("select count(*) from accentryrec"));
         Assert.Equal(new double[] { 0, 0 }, Values("select sum(debt),sum(credit) from acctree"));
+
+        // Two clients commit on the shared connection at once; every other batch fails at its end.
+        int failed = 0;
+        ThreadStart client(long first) => () =>
+        {
+            for (long num = first; num < first + 100; num++)
+                try { Run(Entry(num, 1), new entriesValueCMD { stm = num % 2 == 0 ? "insert into nosuchtable values(1)" : null }); }
+                catch (Exception) { Interlocked.Increment(ref failed); }
+        };
+        Thread[] clients = { new Thread(client(2)), new Thread(client(1000)) };
+        Array.ForEach(clients, thread => thread.Start());
+        Array.ForEach(clients, thread => thread.Join());
+        Assert.Equal(new double[] { 100, 100, 100 }, new double[] { failed, Count("select count(*) from accentryrec"), Values("select debt from acctree where code='12'")[0] });
     }
 }

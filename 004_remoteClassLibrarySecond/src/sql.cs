@@ -18,6 +18,8 @@ namespace remoteClassLibrarySecond
         private System.Data.SqlClient.SqlTransaction dbtransSql = null;
         public DataSet ds=null;
         private DataTable dtBillDetailPrice = null;
+        // The connection is shared by every client, so one batch runs in it at a time.
+        private static readonly object commitLock = new object();
         public SQL()
         {
             if (db == DBType.dbAccess)
@@ -69,6 +71,7 @@ namespace remoteClassLibrarySecond
         {
             int i;
 
+            lock (commitLock)
             if (db == DBType.dbAccess)
             {
                 try
