@@ -41,7 +41,7 @@ public class AccountingTests
 
     private static entriesValueCMD Entry(long num, double amount)
     {
-        return Cmd(entriesCMD.addEntry, new entriesValue("11", "12", 1, "2026/01/15", amount, "sale") { num = num, costCredit = 2, usrName = "clerk" });
+        return Cmd(entriesCMD.addEntry, new entriesValue("11", "12", 1, "2026/01/15", amount, "Ali's sale", "D'1") { num = num, costCredit = 2, usrName = "clerk" });
     }
 
     private static double[] Values(string select)
@@ -62,6 +62,7 @@ public class AccountingTests
         Run(Entry(2, 100));
         Assert.Equal(new double[] { 2, 1, 100, 1, 2 }, Values("select way,[file],mianamount,type,costPoint from accmove where num=2 and accnum='11' and accnum2='12'"));
         Assert.Equal(new double[] { 1, 100, 0 }, Values("select way,mianamount,costPoint from accmove where num=2 and accnum='12' and accnum2='11'"));
+        Assert.Equal(2, Count("select count(*) from accmove where num=2 and doc='Ali''s sale' and docnum='D''1'"));
         Assert.Equal(new double[] { 0, 100, -100 }, Values("select debt,credit,balance from acctree where code='11'"));
         Assert.Equal(new double[] { 100, 0, 100 }, Values("select debt,credit,balance from acctree where code='12'"));
         Assert.Equal(new double[] { 100, 100, 0 }, Values("select debt,credit,balance from acctree where code='1'"));
@@ -85,7 +86,7 @@ public class AccountingTests
         Run(Cmd(entriesCMD.deleteEntry, new entriesValue(2) { usrName = "clerk" }));
         Assert.Equal(0, Count("select count(*) from accmove"));
         Assert.Equal(0, Count("select count(*) from accentryrec"));
-        Assert.Equal(new double[] { 2, 200, 3 }, Values("select count(*),sum(mianamount),sum(way) from MoveDelete where num=2 and doc='sale' and [date]='2026/01/15' and NameEdit='clerk'"));
+        Assert.Equal(new double[] { 2, 200, 3 }, Values("select count(*),sum(mianamount),sum(way) from MoveDelete where num=2 and doc='Ali''s sale' and docnum='D''1' and [date]='2026/01/15' and NameEdit='clerk'"));
         Assert.Equal(new double[] { 0, 0, 0, 0, 0, 0 }, Values("select sum(debt),sum(credit),sum(abs(balance)),min(debt),min(credit),min(balance) from acctree"));
         Assert.Equal(new double[] { 0, 0 }, Values("select sum(debt),sum(credit) from accCost"));
     }
@@ -98,7 +99,7 @@ public class AccountingTests
         entriesValueCMD edited = Entry(2, 60);
         edited.enVal.op = false;
         Run(Cmd(entriesCMD.deleteAccMove, new entriesValue(2) { usrName = "clerk" }), edited);
-        Assert.Equal(new double[] { 2, 200, 1, 1 }, Values("select count(*),sum(mianamount),min(EditCount),max(EditCount) from MoveEdit where num=2 and [file]=1 and NameEdit='clerk'"));
+        Assert.Equal(new double[] { 2, 200, 1, 1 }, Values("select count(*),sum(mianamount),min(EditCount),max(EditCount) from MoveEdit where num=2 and [file]=1 and NameEdit='clerk' and doc='Ali''s sale' and docnum='D''1'"));
         Assert.Equal(new double[] { 2, 120, 1, 1 }, Values("select count(*),sum(mianamount),min(EditCount),max(EditCount) from accmove where num=2"));
         Assert.Equal(1, Count("select count(*) from accentryrec where num=2"));
         Assert.Equal(new double[] { 0, 60, -60 }, Values("select debt,credit,balance from acctree where code='11'"));
@@ -106,18 +107,25 @@ public class AccountingTests
     }
 
     [Fact]
-    public void ComplexEntryPostsItsLinesAndDeletesThemAgain()
+    public void ComplexEntryPostsItsLinesEditsAndDeletesThemAgain()
     {
         Fresh();
-        Run(Cmd(entriesCMD.addEntryCom, new entriesValue(0, null, null, 1, "2026/01/20", 0, "com", "D-7") { num = 2 }),
-            Cmd(entriesCMD.addEntryCom, new entriesValue(1, "12", "", 1, "2026/01/20", 100, "com") { num = 2 }),
-            Cmd(entriesCMD.addEntryCom, new entriesValue(2, "11", "", 1, "2026/01/20", 60, "com") { num = 2 }),
-            Cmd(entriesCMD.addEntryCom, new entriesValue(2, "13", "", 1, "2026/01/20", 40, "com") { num = 2 }));
-        Assert.Equal(new double[] { 1, 1 }, Values("select count(*),max(num) from ComplexEntry where EntryNum=2 and docnum='D-7'"));
-        Assert.Equal(new double[] { 3, 200 }, Values("select count(*),sum(mianamount) from accmove where num=2"));
+        Run(Cmd(entriesCMD.addEntryCom, new entriesValue(0, null, null, 1, "2026/01/20", 0, "Ali's com", "D'7") { num = 2 }),
+            Cmd(entriesCMD.addEntryCom, new entriesValue(1, "12", "", 1, "2026/01/20", 100, "Ali's com") { num = 2 }),
+            Cmd(entriesCMD.addEntryCom, new entriesValue(2, "11", "", 1, "2026/01/20", 60, "Ali's com") { num = 2 }),
+            Cmd(entriesCMD.addEntryCom, new entriesValue(2, "13", "", 1, "2026/01/20", 40, "Ali's com") { num = 2 }));
+        Assert.Equal(new double[] { 1, 1 }, Values("select count(*),max(num) from ComplexEntry where EntryNum=2 and doc='Ali''s com' and docnum='D''7'"));
+        Assert.Equal(new double[] { 3, 200 }, Values("select count(*),sum(mianamount) from accmove where num=2 and doc='Ali''s com'"));
         Assert.Equal(new double[] { 100, 0 }, Values("select debt,credit from acctree where code='12'"));
         Assert.Equal(new double[] { 0, 40, -40 }, Values("select debt,credit,balance from acctree where code='13'"));
         Assert.Equal(new double[] { 100, 100, 0 }, Values("select debt,credit,balance from acctree where code='1'"));
+
+        Run(Cmd(entriesCMD.addEntryCom, new entriesValue(0, null, null, 1, "2026/01/21", 0, "Ali's com", "D'8") { num = 2, op = false }),
+            Cmd(entriesCMD.addEntryCom, new entriesValue(1, "12", "", 1, "2026/01/21", 100, "Ali's com") { num = 2 }),
+            Cmd(entriesCMD.addEntryCom, new entriesValue(2, "11", "", 1, "2026/01/21", 100, "Ali's com") { num = 2 }));
+        Assert.Equal(new double[] { 1, 1 }, Values("select count(*),max(num) from ComplexEntry where EntryNum=2 and [Date]='2026/01/21' and docnum='D''8'"));
+        Assert.Equal(new double[] { 2, 200 }, Values("select count(*),sum(mianamount) from accmove where num=2"));
+        Assert.Equal(new double[] { 0, 0, 0 }, Values("select debt,credit,balance from acctree where code='13'"));
 
         Run(Cmd(entriesCMD.deleteEntryCom, new entriesValue(2)));
         Assert.Equal(0, Count("select count(*) from accmove") + Count("select count(*) from ComplexEntry") + Count("select count(*) from accentryrec"));

@@ -87,30 +87,30 @@ namespace remoteClassLibrarySecond {
         public void setSQL(SQL s) {
             this.s = s;
         }
-        public void AccountMove(long num, string code, int way, string stm) {
+        public void AccountMove(long num, string code, int way, string stm, params object[] values) {
             if (isDelete && string.IsNullOrEmpty(stm)) {
                 if (s.ds != null && s.ds.Tables.Contains("dtAccMove"))
                     s.ds.Tables.Remove("dtAccMove");
-                string q = "insert into MoveDelete(num,accnum,way,[date],mianamount,doc, docnum,DateSet,NameEdit) values(" + num + ",'" + code + "'," + way;
-                DataTable dt = s.Read("select doc,date,docnum,mianamount,DateSet,NameEdit from accmove where way=" + way + " and accnum='" + code + "' and num=" + num, "dtAccMove").Tables["dtAccMove"];
+                string q = "insert into MoveDelete(num,accnum,way,[date],mianamount,doc, docnum,DateSet,NameEdit) values(" + num + ",@p0," + way;
+                DataTable dt = s.Read("select doc,date,docnum,mianamount,DateSet,NameEdit from accmove where way=" + way + " and accnum=@p0 and num=" + num, "dtAccMove", code).Tables["dtAccMove"];
                 for (int i = 0; i < dt.Rows.Count; i++)
-                    s.Write(q + ",'" + dt.Rows[i]["date"].ToString() + "'," + dt.Rows[i]["mianamount"].ToString() + ",'" + dt.Rows[i]["doc"].ToString() + "','" + dt.Rows[i]["docnum"].ToString() + "','" + System.DateTime.Now.ToString() + "','" + usrName + "')");
+                    s.Write(q + ",'" + dt.Rows[i]["date"].ToString() + "'," + dt.Rows[i]["mianamount"].ToString() + ",@p1,@p2,'" + System.DateTime.Now.ToString() + "',@p3)", code, dt.Rows[i]["doc"].ToString(), dt.Rows[i]["docnum"].ToString(), usrName);
             } else if (isEdit && string.IsNullOrEmpty(stm)) {
                 if (s.ds != null && s.ds.Tables.Contains("dtAccMove"))
                     s.ds.Tables.Remove("dtAccMove");
-                string q = "insert into MoveEdit(num,accnum,way,[date],mianamount,doc, docnum,DateSet,NameEdit,bill,[file],EditCount) values(" + num + ",'" + code + "'," + way;
-                DataTable dt = s.Read("select doc,date,docnum,mianamount,DateSet,NameEdit,bill,[file],EditCount from accmove where way=" + way + " and accnum='" + code + "' and  num=" + num, "dtAccMove").Tables["dtAccMove"];
+                string q = "insert into MoveEdit(num,accnum,way,[date],mianamount,doc, docnum,DateSet,NameEdit,bill,[file],EditCount) values(" + num + ",@p0," + way;
+                DataTable dt = s.Read("select doc,date,docnum,mianamount,DateSet,NameEdit,bill,[file],EditCount from accmove where way=" + way + " and accnum=@p0 and  num=" + num, "dtAccMove", code).Tables["dtAccMove"];
                 for (int i = 0; i < dt.Rows.Count; i++)
-                    s.Write(q + ",'" + dt.Rows[i]["date"].ToString() + "'," + dt.Rows[i]["mianamount"].ToString() + ",'" + dt.Rows[i]["doc"].ToString() + "','" + dt.Rows[i]["docnum"].ToString() + "','" + dt.Rows[i]["DateSet"].ToString() + "','" + dt.Rows[i]["NameEdit"].ToString() + "'," + dt.Rows[i]["bill"].ToString() + "," + dt.Rows[i]["file"].ToString() + "," + (long.Parse(dt.Rows[i]["EditCount"].ToString()) + 1) + ")");
+                    s.Write(q + ",'" + dt.Rows[i]["date"].ToString() + "'," + dt.Rows[i]["mianamount"].ToString() + ",@p1,@p2,'" + dt.Rows[i]["DateSet"].ToString() + "',@p3," + dt.Rows[i]["bill"].ToString() + "," + dt.Rows[i]["file"].ToString() + "," + (long.Parse(dt.Rows[i]["EditCount"].ToString()) + 1) + ")", code, dt.Rows[i]["doc"].ToString(), dt.Rows[i]["docnum"].ToString(), dt.Rows[i]["NameEdit"].ToString());
             }
-            s.Write("delete from accmove where num=" + num + " and accnum='" + code + "' and way=" + way);
-            s.Write(stm);
-            double amount = s.getValueDouble("select sum(mianAmount) from accmove where accnum='" + code + "' and way=" + way);
+            s.Write("delete from accmove where num=" + num + " and accnum=@p0 and way=" + way, code);
+            s.Write(stm, values);
+            double amount = s.getValueDouble("select sum(mianAmount) from accmove where accnum=@p0 and way=" + way, code);
             updateAccTree(code, amount, way);
         }
         public void accTransfer(string from, string to) {
-            s.Write("update accmove set accnum='" + to + "' where accnum='" + from + "' and  num<>1");
-            s.Write("update accmove set accnum2='" + to + "' where accnum2='" + from + "' and  num<>1");
+            s.Write("update accmove set accnum=@p0 where accnum=@p1 and  num<>1", to, from);
+            s.Write("update accmove set accnum2=@p0 where accnum2=@p1 and  num<>1", to, from);
             AccountMove(0, to, 1, null);
             AccountMove(0, to, 2, null);
             AccountMove(0, from, 1, null);
@@ -177,30 +177,30 @@ namespace remoteClassLibrarySecond {
             } else
                 EditCount = s.getValue("select max(EditCount) from MoveEdit where num=" + num);
 
-            accType = s.getValue("select type from acctree where code='" + accnum + "'");
-            accType1 = s.getValue("select type from acctree where code='" + accnum2 + "'");
+            accType = s.getValue("select type from acctree where code=@p0", accnum);
+            accType1 = s.getValue("select type from acctree where code=@p0", accnum2);
 
             string movStm = "insert into accmove(EditCount,type,num,accnum,accnum2,[file],[date],mianamount,way,doc,costPoint, docnum,quant,";
             movStm += "price,currancy,entrytype,BillEntry,bill,DateSet,NameEdit,amount) values(";
 
             string stm;
             if (!revEntry) {
-                stm = EditCount + "," + accType + "," + num + ",'" + accnum + "','" + accnum2 + "'," + fileNum + ",'" + date + "'," + amount + ",2,'" + doc + "'," + costCredit + ",'";
-                stm += docnum + "'," + quant + "," + price + "," + currancy + "," + entryType + "," + BillEntry + "," + bill + ",'" + System.DateTime.Now.ToString() + "','" + usrName + "'," + amount2 + ")";
-                AccountMove(num, accnum, 2, movStm + stm);
-                stm = EditCount + "," + accType1 + "," + num + ",'" + accnum2 + "','" + accnum + "'," + fileNum + ",'" + date + "'," + amount + ",1,'" + doc + "'," + costDebt + ",'";
-                stm += docnum + "'," + quant + "," + price + "," + currancy + "," + entryType + "," + BillEntry + "," + bill + ",'" + System.DateTime.Now.ToString() + "','" + usrName + "'," + amount2 + ")";
+                stm = EditCount + "," + accType + "," + num + ",@p0,@p1," + fileNum + ",'" + date + "'," + amount + ",2,@p2," + costCredit + ",";
+                stm += "@p3," + quant + "," + price + "," + currancy + "," + entryType + "," + BillEntry + "," + bill + ",'" + System.DateTime.Now.ToString() + "',@p4," + amount2 + ")";
+                AccountMove(num, accnum, 2, movStm + stm, accnum, accnum2, doc, docnum, usrName);
+                stm = EditCount + "," + accType1 + "," + num + ",@p0,@p1," + fileNum + ",'" + date + "'," + amount + ",1,@p2," + costDebt + ",";
+                stm += "@p3," + quant + "," + price + "," + currancy + "," + entryType + "," + BillEntry + "," + bill + ",'" + System.DateTime.Now.ToString() + "',@p4," + amount2 + ")";
 
-                AccountMove(num, accnum2, 1, movStm + stm);
+                AccountMove(num, accnum2, 1, movStm + stm, accnum2, accnum, doc, docnum, usrName);
                 if (costCredit != 0) updateCost(costCredit, typeAccBalance.credit);
                 if (costDebt != 0) updateCost(costDebt, typeAccBalance.Debt);
             } else {
-                stm = EditCount + "," + accType1 + "," + num + ",'" + accnum2 + "','" + accnum + "'," + fileNum + ",'" + date + "'," + amount + ",2,'" + doc + "'," + costDebt + ",'";
-                stm += docnum + "'," + quant + "," + price + "," + currancy + "," + entryType + "," + BillEntry + "," + bill + ",'" + System.DateTime.Now.ToString() + "','" + usrName + "'," + amount2 + ")";
-                AccountMove(num, accnum2, 2, movStm + stm);
-                stm = EditCount + "," + accType + "," + num + ",'" + accnum + "','" + accnum2 + "'," + fileNum + ",'" + date + "'," + amount + ",1,'" + doc + "'," + costCredit + ",'";
-                stm += docnum + "'," + quant + "," + price + "," + currancy + "," + entryType + "," + BillEntry + "," + bill + ",'" + System.DateTime.Now.ToString() + "','" + usrName + "'," + amount2 + ")";
-                AccountMove(num, accnum, 1, movStm + stm);
+                stm = EditCount + "," + accType1 + "," + num + ",@p0,@p1," + fileNum + ",'" + date + "'," + amount + ",2,@p2," + costDebt + ",";
+                stm += "@p3," + quant + "," + price + "," + currancy + "," + entryType + "," + BillEntry + "," + bill + ",'" + System.DateTime.Now.ToString() + "',@p4," + amount2 + ")";
+                AccountMove(num, accnum2, 2, movStm + stm, accnum2, accnum, doc, docnum, usrName);
+                stm = EditCount + "," + accType + "," + num + ",@p0,@p1," + fileNum + ",'" + date + "'," + amount + ",1,@p2," + costCredit + ",";
+                stm += "@p3," + quant + "," + price + "," + currancy + "," + entryType + "," + BillEntry + "," + bill + ",'" + System.DateTime.Now.ToString() + "',@p4," + amount2 + ")";
+                AccountMove(num, accnum, 1, movStm + stm, accnum, accnum2, doc, docnum, usrName);
                 if (costCredit != 0) updateCost(costCredit, typeAccBalance.Debt);
                 if (costDebt != 0) updateCost(costDebt, typeAccBalance.credit);
             }
@@ -229,16 +229,16 @@ namespace remoteClassLibrarySecond {
             } else
                 EditCount = s.getValue("select max(EditCount) from MoveEdit where num=" + num);
 
-            accType = s.getValue("select type from acctree where code='" + accnum + "'");
+            accType = s.getValue("select type from acctree where code=@p0", accnum);
             q = "insert into accmove(EditCount,type,num,accnum,accnum2,[file],[date],mianamount,way,doc,costPoint, docnum,quant,";
             q += "price,currancy,entrytype,BillEntry,bill,DateSet,NameEdit) values(";
             if (!revEntry) {
-                stm = EditCount + "," + accType + "," + num + ",'" + accnum + "','" + accnum2 + "'," + fileNum + ",'" + lockDate + "'," + amount + ",2,'اقفال الرصيد لـ  " + date + "'," + costCredit + ",'";
-                stm += docnum + "'," + quant + "," + price + "," + currancy + "," + entryType + "," + BillEntry + "," + bill + ",'" + System.DateTime.Now.ToString() + "','" + usrName + "')";
-                AccountMove(num, accnum, 2, q + stm);
-                stm = EditCount + "," + accType + "," + num + ",'" + accnum + "','" + accnum2 + "'," + fileNum + ",'" + System.DateTime.Parse(date + "/1").AddMonths(1).ToString("yyyy/MM/dd") + "'," + amount + ",1,' رصيد منقول " + date + "'," + costDebt + ",'";
-                stm += docnum + "'," + quant + "," + price + "," + currancy + "," + entryType + "," + BillEntry + "," + bill + ",'" + System.DateTime.Now.ToString() + "','" + usrName + "')";
-                AccountMove(num, accnum, 1, q + stm);
+                stm = EditCount + "," + accType + "," + num + ",@p0,@p1," + fileNum + ",'" + lockDate + "'," + amount + ",2,'اقفال الرصيد لـ  " + date + "'," + costCredit + ",";
+                stm += "@p2," + quant + "," + price + "," + currancy + "," + entryType + "," + BillEntry + "," + bill + ",'" + System.DateTime.Now.ToString() + "',@p3)";
+                AccountMove(num, accnum, 2, q + stm, accnum, accnum2, docnum, usrName);
+                stm = EditCount + "," + accType + "," + num + ",@p0,@p1," + fileNum + ",'" + System.DateTime.Parse(date + "/1").AddMonths(1).ToString("yyyy/MM/dd") + "'," + amount + ",1,' رصيد منقول " + date + "'," + costDebt + ",";
+                stm += "@p2," + quant + "," + price + "," + currancy + "," + entryType + "," + BillEntry + "," + bill + ",'" + System.DateTime.Now.ToString() + "',@p3)";
+                AccountMove(num, accnum, 1, q + stm, accnum, accnum2, docnum, usrName);
             }
             return num;
         }
@@ -251,50 +251,50 @@ namespace remoteClassLibrarySecond {
                 if (num == 1)
                     num = 2;
                 s.Write("insert into accentryrec(num,filenum,[Date],entryType) values(" + num + "," + fileNum + ",'" + date + "'," + entryType + ")");
-                s.Write("insert into ComplexEntry(EntryNum,[Date],doc,docnum,num) values(" + num + ",'" + date + "','" + doc + "','" + docnum + "'," + (s.getValue("select max(num) from ComplexEntry") + 1) + ")");
+                s.Write("insert into ComplexEntry(EntryNum,[Date],doc,docnum,num) values(" + num + ",'" + date + "',@p0,@p1," + (s.getValue("select max(num) from ComplexEntry") + 1) + ")", doc, docnum);
             } else if (!op && f) {
                 f = false;
                 DataTable dt = s.Read("select accnum,way,num from accmove where num=" + num, "accmove1").Tables["accmove1"];
                 for (int i = 0; i < dt.Rows.Count; i++)
                     AccountMove(num, dt.Rows[i]["accnum"].ToString(), int.Parse(dt.Rows[i]["way"].ToString()), null);
                 s.ds.Tables.Remove(dt);
-                s.Write("update  ComplexEntry set [Date]='" + date + "',doc='" + doc + "',docnum='" + docnum + "' where EntryNum=" + num);
+                s.Write("update  ComplexEntry set [Date]='" + date + "',doc=@p0,docnum=@p1 where EntryNum=" + num, doc, docnum);
             } else {
                 string q = "insert into accmove(num,accnum,accnum2,[file],[date],mianamount,amount,way,doc,docnum,quant,";
-                q += "price,currancy,entrytype,BillEntry,bill,DateSet,NameEdit) values(" + num + ",'" + accnum + "','" + accnum2 + "'," + fileNum + ",'" + date + "'," + amount + "," + amount2 + "," + way + ",'" + doc + "','" + docnum + "'," + quant + ",";
-                q += price + "," + currancy + "," + entryType + "," + BillEntry + "," + bill + ",'" + System.DateTime.Now.ToString() + "','" + usrName + "')";
-                AccountMove(num, accnum, way, q);
+                q += "price,currancy,entrytype,BillEntry,bill,DateSet,NameEdit) values(" + num + ",@p0,@p1," + fileNum + ",'" + date + "'," + amount + "," + amount2 + "," + way + ",@p2,@p3," + quant + ",";
+                q += price + "," + currancy + "," + entryType + "," + BillEntry + "," + bill + ",'" + System.DateTime.Now.ToString() + "',@p4)";
+                AccountMove(num, accnum, way, q, accnum, accnum2, doc, docnum, usrName);
             }
         }
 
         public void updateAccTree(string code, double amount, int way) {
             string q, q2;
             if (way == 1) {
-                q = "update acctree set debt=" + amount + ", balance=-credit+" + amount + " where code='" + code + "'";
-                q2 = "select sum(debt) from acctree where facc='";
+                q = "update acctree set debt=" + amount + ", balance=-credit+" + amount + " where code=@p0";
+                q2 = "select sum(debt) from acctree where facc=@p0";
             } else {
-                q = "update acctree set credit=" + amount + ", balance=debt-" + amount + " where code='" + code + "'";
-                q2 = "select sum(credit) from acctree where facc='";
+                q = "update acctree set credit=" + amount + ", balance=debt-" + amount + " where code=@p0";
+                q2 = "select sum(credit) from acctree where facc=@p0";
             }
-            s.Write(q);
+            s.Write(q, code);
             code = getParent(code);
             if (string.IsNullOrEmpty(code))
                 return;
-            amount = s.getValueDouble(q2 + code + "'");
+            amount = s.getValueDouble(q2, code);
             updateAccTree(code, amount, way);
         }
         public string getParent(string code) {
-            return s.getValueString("select facc from  acctree where code='" + code + "'");
+            return s.getValueString("select facc from  acctree where code=@p0", code);
         }
         public void updateAccTreeModor(string code, double amount, int way) {
-            s.Write("update acctree set modor=" + amount + ", waymodor=" + way + " where code='" + code + "'");
+            s.Write("update acctree set modor=" + amount + ", waymodor=" + way + " where code=@p0", code);
             code = getParent(code);
             if (string.IsNullOrEmpty(code))
                 return;
-            string q = "select sum(modor) from acctree where waymodor=1 and facc='" + code + "'";
-            string q1 = "select sum(modor) from acctree where waymodor=2 and facc='" + code + "'";
-            double v1 = s.getValueDouble(q);
-            double v2 = s.getValueDouble(q1);
+            string q = "select sum(modor) from acctree where waymodor=1 and facc=@p0";
+            string q1 = "select sum(modor) from acctree where waymodor=2 and facc=@p0";
+            double v1 = s.getValueDouble(q, code);
+            double v2 = s.getValueDouble(q1, code);
             if (v1 == v2) {
                 way = 0;
                 amount = 0;

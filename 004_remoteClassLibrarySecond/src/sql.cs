@@ -230,13 +230,14 @@ namespace remoteClassLibrarySecond
                 dbtransSql.Rollback();
             }
         }
-        public void Write(string cmdTxt)
+        public void Write(string cmdTxt, params object[] values)
         {
             if (db == DBType.dbAccess)
             {
                 if (cmdTxt == null) return;
                 cmd.Transaction = dbtrans;
                 cmd.CommandText = cmdTxt;
+                bind(cmd, values);
                 cmd.ExecuteNonQuery();
             }
             else if (db == DBType.dbSqlServer)
@@ -245,10 +246,11 @@ namespace remoteClassLibrarySecond
                 cmdSql.Transaction = dbtransSql;
                 cmdTxt = sqlServerText(cmdTxt);
                 cmdSql.CommandText = cmdTxt;
+                bind(cmdSql, values);
                 cmdSql.ExecuteNonQuery();
             }
         }
-        public DataSet Read(string cmdTxt, string name)
+        public DataSet Read(string cmdTxt, string name, params object[] values)
         {
             if (db == DBType.dbAccess)
             {
@@ -258,6 +260,7 @@ namespace remoteClassLibrarySecond
                OleDbDataAdapter dataAdapter = new OleDbDataAdapter(cmdTxt, conn);
                 if (dbtrans != null)
                     dataAdapter.SelectCommand.Transaction = dbtrans;
+                bind(dataAdapter.SelectCommand, values);
                 dataAdapter.Fill(ds, name);
 
             }
@@ -270,17 +273,19 @@ namespace remoteClassLibrarySecond
                 System.Data.SqlClient.SqlDataAdapter dataAdapter = new System.Data.SqlClient.SqlDataAdapter(cmdTxt, connSql);
                 if (dbtransSql != null)
                     dataAdapter.SelectCommand.Transaction = dbtransSql;
+                bind(dataAdapter.SelectCommand, values);
                 dataAdapter.Fill(ds, name);
             }
             return ds;
         }
-        public long getValue(string stm)
+        public long getValue(string stm, params object[] values)
         {
             if (db == DBType.dbAccess)
             {
                 OleDbCommand command = new OleDbCommand(stm, conn);
                 if (dbtrans != null)
                     command.Transaction = dbtrans;
+                bind(command, values);
                 Object obj = command.ExecuteScalar();
                 if (obj != null && obj.ToString() != "")
                     return long.Parse(obj.ToString());
@@ -293,6 +298,7 @@ namespace remoteClassLibrarySecond
                 System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand(stm, connSql);
                 if (dbtransSql != null)
                     command.Transaction = dbtransSql;
+                bind(command, values);
                 Object obj = command.ExecuteScalar();
                 if (obj != null && obj.ToString() != "")
                     return long.Parse(obj.ToString());
@@ -301,13 +307,14 @@ namespace remoteClassLibrarySecond
             }
             return 0;
         }
-        public double getValueDouble(string stm)
+        public double getValueDouble(string stm, params object[] values)
         {
             if (db == DBType.dbAccess)
             {
                 OleDbCommand command = new OleDbCommand(stm, conn);
                 if (dbtrans != null)
                     command.Transaction = dbtrans;
+                bind(command, values);
                 Object obj = command.ExecuteScalar();
                 if (obj != null && obj.ToString() != "")
                     return double.Parse(obj.ToString());
@@ -320,6 +327,7 @@ namespace remoteClassLibrarySecond
                 System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand(stm, connSql);
                 if (dbtransSql != null)
                     command.Transaction = dbtransSql;
+                bind(command, values);
                 Object obj = command.ExecuteScalar();
                 if (obj != null && obj.ToString() != "")
                     return double.Parse(obj.ToString());
@@ -328,13 +336,14 @@ namespace remoteClassLibrarySecond
             }
             return 0;
         }
-        public string getValueString(string stm)
+        public string getValueString(string stm, params object[] values)
         {
             if (db == DBType.dbAccess)
             {
                 OleDbCommand command = new OleDbCommand(stm, conn);
                 if (dbtrans != null)
                     command.Transaction = dbtrans;
+                bind(command, values);
                 Object obj = command.ExecuteScalar();
                 if (obj != null && obj.ToString() != "")
                     return obj.ToString();
@@ -347,6 +356,7 @@ namespace remoteClassLibrarySecond
                 System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand(stm, connSql);
                 if (dbtransSql != null)
                     command.Transaction = dbtransSql;
+                bind(command, values);
                 Object obj = command.ExecuteScalar();
                 if (obj != null && obj.ToString() != "")
                     return obj.ToString();
@@ -386,6 +396,22 @@ namespace remoteClassLibrarySecond
             for (int i = 0; i < parts.Length; i += 2)
                 parts[i] = parts[i].Replace("#", "'").Replace("False", "0").Replace("True", "-1");
             return string.Join("'", parts);
+        }
+        /// <summary>
+        /// The statement names the values @p0, @p1, ... in their order. A null is written as empty
+        /// text, as in a statement that joins the values in.
+        /// </summary>
+        private static void bind(OleDbCommand command, object[] values)
+        {
+            command.Parameters.Clear();
+            for (int i = 0; i < values.Length; i++)
+                command.Parameters.AddWithValue("@p" + i, values[i] ?? "");
+        }
+        private static void bind(System.Data.SqlClient.SqlCommand command, object[] values)
+        {
+            command.Parameters.Clear();
+            for (int i = 0; i < values.Length; i++)
+                command.Parameters.AddWithValue("@p" + i, values[i] ?? "");
         }
         //matTree member
         private void updateMatTreeQ(string mat)

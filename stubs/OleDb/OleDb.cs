@@ -3,6 +3,7 @@
 // sql.cs calls and hands each call on to SQLite through Mono.Data.Sqlite; the connection string's
 // Data Source names the database file. It is compiled into remoteClassLibrarySecond only when the
 // build is not on Windows; a Windows build uses the real provider.
+using System.Collections.Generic;
 using System.Data.Common;
 using Mono.Data.Sqlite;
 
@@ -82,6 +83,8 @@ namespace System.Data.OleDb
 
         public string CommandText { get; set; }
 
+        public OleDbParameterCollection Parameters { get; } = new OleDbParameterCollection();
+
         public int ExecuteNonQuery()
         {
             using (SqliteCommand command = ToSqlite())
@@ -96,7 +99,28 @@ namespace System.Data.OleDb
 
         internal SqliteCommand ToSqlite()
         {
-            return new SqliteCommand(CommandText, Connection.sqlite);
+            SqliteCommand command = new SqliteCommand(CommandText, Connection.sqlite);
+            foreach (KeyValuePair<string, object> parameter in Parameters.values)
+                command.Parameters.AddWithValue(parameter.Key, parameter.Value);
+            return command;
+        }
+    }
+
+    /// <summary>
+    /// SQLite binds the values by their names, which the statements use in the order of the values.
+    /// </summary>
+    public sealed class OleDbParameterCollection
+    {
+        internal readonly List<KeyValuePair<string, object>> values = new List<KeyValuePair<string, object>>();
+
+        public void Clear()
+        {
+            values.Clear();
+        }
+
+        public void AddWithValue(string parameterName, object value)
+        {
+            values.Add(new KeyValuePair<string, object>(parameterName, value));
         }
     }
 
