@@ -9,14 +9,13 @@ namespace classGetObject
     {
        public classGetObjectFrmt() { }
 
-       public object getObject(Stream str2)
+       public object getObject(Stream stream)
        {
            IFormatter formatter = new BinaryFormatter();
            // The binder limits what the stream may build to the listed types; without it, any
            // serializable type named in the stream would be created.
            formatter.Binder = new UserFileBinder();
-           object o = formatter.Deserialize(str2);
-           return o;
+           return formatter.Deserialize(stream);
            
        }
 

@@ -12,14 +12,14 @@ namespace ClassLibrary1
 
         private UserFile userf = null;
 
-        public UserFile getObject(Stream str2)
+        public UserFile getObject(Stream stream)
         {
 
             IFormatter formatter = new BinaryFormatter();
             // The binder is set before Deserialize so every type named in the stream is checked,
             // including nested records.
             formatter.Binder = new UserFileBinder();
-            userf = ((UserFile)formatter.Deserialize(str2));
+            userf = ((UserFile)formatter.Deserialize(stream));
             return userf;
         }
 

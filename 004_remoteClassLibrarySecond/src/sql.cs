@@ -471,13 +471,13 @@ namespace remoteClassLibrarySecond
     }
     public class classGetObjectFrmt
     {
-        public UserFile getObject(System.IO.Stream str2)
+        public UserFile getObject(System.IO.Stream stream)
 
         {
-            System.Runtime.Serialization.IFormatter AbFormat = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-            AbFormat.Binder = new UserFileBinder();
+            System.Runtime.Serialization.IFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            formatter.Binder = new UserFileBinder();
 
-            return (UserFile)AbFormat.Deserialize(str2);
+            return (UserFile)formatter.Deserialize(stream);
 
         }
     }
