@@ -446,7 +446,7 @@ namespace remoteClassLibrarySecond
         }
         private double calPrice(string mat)
         {
-            double Q=0, price;
+            double Q=0;
             double price2 = getValueDouble("select openPrice from mattree where codemat='" + mat + "'");
             double q2 = getValueDouble("select fbalance from mattree where codemat='" + mat + "'");
             //buy 
