@@ -19,7 +19,7 @@ namespace remoteClassLibrarySecond {
         public bool BillEntry = false;
         public bool isDelete = false;
         public bool isEdit = false;
-        private bool f = true;
+        private bool comHeaderPending = true;
         public Entries() {
             s = new SQL();
         }
@@ -245,15 +245,15 @@ namespace remoteClassLibrarySecond {
 
         public void addComEntry(int way, string accnum, string accnum2, long fileNum, string date, double amount, double amount2, string doc, string docnum = "", double quant = 0, double price = 0, int currancy = 1, int entryType = 1) {
 
-            if (f && op) {
-                f = false;
+            if (comHeaderPending && op) {
+                comHeaderPending = false;
                 num = s.getValue("select max(num) from accmove") + 1;
                 if (num == 1)
                     num = 2;
                 s.Write("insert into accentryrec(num,filenum,[Date],entryType) values(" + num + "," + fileNum + ",'" + date + "'," + entryType + ")");
                 s.Write("insert into ComplexEntry(EntryNum,[Date],doc,docnum,num) values(" + num + ",'" + date + "',@p0,@p1," + (s.getValue("select max(num) from ComplexEntry") + 1) + ")", doc, docnum);
-            } else if (!op && f) {
-                f = false;
+            } else if (!op && comHeaderPending) {
+                comHeaderPending = false;
                 DataTable dt = s.Read("select accnum,way,num from accmove where num=" + num, "accmove1").Tables["accmove1"];
                 for (int i = 0; i < dt.Rows.Count; i++)
                     AccountMove(num, dt.Rows[i]["accnum"].ToString(), int.Parse(dt.Rows[i]["way"].ToString()), null);
